@@ -25,7 +25,7 @@ public class mainController : MonoBehaviour, IDialogListener {
 		}
 	}
 
-	public enum EnumGameType {None, Classic, Infinimode, TwoPlayer};
+	public enum EnumGameType {None, Classic, Infinimode, TwoPlayer, NoTime};
 	public const int MAX_LVL = 3;
 	/// <summary>
 	/// Kept just above zero: at this scale coroutines and Time.deltaTime effectively stop during

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class menuTeste : MonoBehaviour {
-	public List<object> jogos;
+	public List<object> jogos = new List<object>();
 	public GameObject botao;
 	private Vector3 positControl;
 	public Collider lastClick;
