@@ -189,6 +189,18 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.objects.ToArray())
 				if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody r) r.Integrate(Time.deltaTime);
 			List<Collider> cols = Colliders();
+			// A moving body's solid sphere rests on solid boxes without a rigidbody (a ball on the floor).
+			foreach (Collider a in cols)
+				if (a is SphereCollider s && !s.isTrigger && s.attachedRigidbody is Rigidbody r && !r.isKinematic)
+					foreach (Collider b in cols) {
+						if (!(b is BoxCollider box) || b.isTrigger || b.attachedRigidbody != null) continue;
+						Vector3 n = s.WorldCenter - Closest(box, s.WorldCenter);
+						float d = n.magnitude;
+						if (d >= s.WorldRadius || d < 1e-6f) continue;
+						n = n / d;
+						r.transform.position += n * (s.WorldRadius - d);
+						r.velocity -= n * MathF.Min(0f, Vector3.Dot(r.velocity, n));
+					}
 			HashSet<Collider> live = new HashSet<Collider>(cols);
 			foreach (Collider a in cols) {
 				foreach (Collider b in new List<Collider>(a.touching))
@@ -253,8 +265,9 @@ namespace UnityEngine {
 			foreach (Vector3 a in Axes(b)) r += MathF.Abs(Vector3.Dot(a, n));
 			return r;
 		}
-		static bool SphereBox(SphereCollider s, BoxCollider b) {
-			Vector3 c = s.WorldCenter, bc = b.transform.TransformPoint(b.center);
+		static bool SphereBox(SphereCollider s, BoxCollider b) { return (s.WorldCenter - Closest(b, s.WorldCenter)).magnitude <= s.WorldRadius; }
+		static Vector3 Closest(BoxCollider b, Vector3 c) {
+			Vector3 bc = b.transform.TransformPoint(b.center);
 			Vector3 closest = bc;
 			foreach (Vector3 a in Axes(b)) {
 				float len = a.magnitude;
@@ -262,7 +275,7 @@ namespace UnityEngine {
 				Vector3 u = a / len;
 				closest += u * Mathf.Clamp(Vector3.Dot(c - bc, u), -len, len);
 			}
-			return (c - closest).magnitude <= s.WorldRadius;
+			return closest;
 		}
 	}
 }
