@@ -87,7 +87,7 @@ public class copoMoeda: MonoBehaviour
 
 		do{
 			foreach(Transform copo in copos)
-				copo.Translate(0,speedMostra * Time.deltaTime,0);
+				copo.Translate(0,speedMostra * Time.deltaTime,0, Space.World);
 
 			yield return null;
 		}while(copos[0].position.y < initY + alturaMostra);
@@ -102,7 +102,7 @@ public class copoMoeda: MonoBehaviour
 
 		do{
 			foreach(Transform copo in copos)
-				copo.Translate(0, -speedMostra * Time.deltaTime,0);
+				copo.Translate(0, -speedMostra * Time.deltaTime,0, Space.World);
 			
 			yield return null;
 		}while(copos[0].position.y > initY);
@@ -232,7 +232,7 @@ public class copoMoeda: MonoBehaviour
 		float initY = t.position.y;
 		moeda.parent = null;
 		do{
-			t.Translate(0,speedMostra * Time.deltaTime,0);			
+			t.Translate(0,speedMostra * Time.deltaTime,0, Space.World);			
 			yield return null;
 		}while(t.position.y < initY + alturaMostra);
 		
