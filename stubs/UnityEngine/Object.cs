@@ -110,7 +110,7 @@ namespace UnityEngine {
 
 		public static GameObject CreatePrimitive(PrimitiveType type) {
 			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshRenderer>();
+			go.AddComponent<MeshRenderer>().sharedMaterial = new Material { name = "Default-Diffuse" };
 			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
 			else go.AddComponent<BoxCollider>().size = type == PrimitiveType.Plane ? new Vector3(10f, 0f, 10f) : Vector3.one;
 			return go;

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class OtherTests {
+	static GameObject Find(string name) { return Engine.SceneObjects.FirstOrDefault(g => g.name == name); }
+	static IEnumerable<Transform> Tree(Transform t) { return new[] { t }.Concat(t.Cast<Transform>().SelectMany(Tree)); }
+
+	/// <summary>The maze on the floor (read in the turning floor's frame) is closed all round and
+	/// perfect: as many inner walls as a spanning tree leaves, and every cell reached.</summary>
+	static Transform AssertMaze() {
+		geradorDeLabirinto g = Find("Labirinto").GetComponent<geradorDeLabirinto>();
+		Transform chao = (Transform)typeof(geradorDeLabirinto).GetField("chao", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+		int w = (int)g.size.x, h = (int)g.size.y;
+		List<(int, int, bool)> walls = new List<(int, int, bool)>();
+		foreach (Transform t in Tree(chao).Skip(1).Where(t => t.renderer != null && !t.name.EndsWith("PosSphere"))) {
+			Vector3 p = Quaternion.Inverse(chao.rotation) * (t.position - chao.position);
+			float u = p.x + w / 2f, v = p.z + h / 2f;
+			bool horiz = Mathf.Abs(u - Mathf.FloorToInt(u) - 0.5f) < 0.01f;
+			walls.Add(horiz ? (Mathf.FloorToInt(u), Mathf.RoundToInt(v), true) : (Mathf.RoundToInt(u), Mathf.FloorToInt(v), false));
+		}
+		Assert.Equal(walls.Count, walls.Distinct().Count());
+		for (int i = 0; i < w; i++) { Assert.Contains((i, 0, true), walls); Assert.Contains((i, h, true), walls); }
+		for (int j = 0; j < h; j++) { Assert.Contains((0, j, false), walls); Assert.Contains((w, j, false), walls); }
+		Assert.Equal(2 * w + 2 * h + w * (h - 1) + (w - 1) * h - (w * h - 1), walls.Count);
+		HashSet<(int, int)> seen = new HashSet<(int, int)> { (0, 0) };
+		Queue<(int, int)> q = new Queue<(int, int)>(seen);
+		while (q.Count > 0) {
+			(int x, int z) = q.Dequeue();
+			foreach ((int dx, int dz, (int, int, bool) wall) in new[] { (1, 0, (x + 1, z, false)), (-1, 0, (x, z, false)), (0, 1, (x, z + 1, true)), (0, -1, (x, z, true)) })
+				if (!walls.Contains(wall) && seen.Add((x + dx, z + dz))) q.Enqueue((x + dx, z + dz));
+		}
+		Assert.Equal(w * h, seen.Count);
+		return chao;
+	}
+
+	[Fact]
+	public void MazesAreClosedPerfectAndRebuilt() {
+		Play.Start("labirinto");
+		Play.Do("wait 1");
+		Transform chao = AssertMaze();
+		Quaternion turned = chao.rotation;
+		Play.Do("wait 1");
+		Assert.NotEqual(turned, chao.rotation);
+		Play.Do("tap 400 240");
+		Assert.True(chao == null);
+		AssertMaze();
+
+		Play.Start("labirintoCustom");
+		Play.Do("wait 1");
+		chao = AssertMaze();
+		Assert.All(Tree(chao).Skip(2), t => Assert.Equal(0.5f, t.position.y, 3));
+		Assert.Equal(Color.blue, Find("initPosSphere").renderer.material.color);
+		Assert.Equal(Color.blue, Find("fimPosSphere").renderer.material.color);
+
+		Play.Start("labirintoOLD");
+		Play.Do("wait 1");
+		GameObject floor = Find("Chao(Clone)");
+		Assert.Contains(Engine.SceneObjects, g => g.name == "Parede(Clone)");
+		Play.Do("key escape", "wait 1");
+		Assert.True(floor == null);
+		Assert.NotNull(Find("Chao(Clone)"));
+	}
+}
