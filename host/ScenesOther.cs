@@ -33,6 +33,7 @@ public static partial class Scenes {
 		ImgScroller sc = row.AddComponent<ImgScroller>();
 		sc.menuPai = menu;
 		sc.dist = 3f;
+		sc.tresholdDelta = 1.5f;
 		sc.textFiguras = new Texture2D[5];
 		for (int i = 0; i < 5; i++) {
 			sc.textFiguras[i] = Tex("figura" + i);

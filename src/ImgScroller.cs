@@ -145,8 +145,8 @@ public class ImgScroller : ElementoComplexGUI {
 
         figs = new Figura[qtdTransfs];
 
-        // The middle child of the children is the centre slot. With 5 children it is index 2.
-        indexMeio = figs.Length / 2;
+        // The centre slot is posIni, where the figure with indLista 0 (the selected one) sits.
+        indexMeio = 0;
         
         //a função clamp duplica a 0-esima e a última posição no array para a lista
         for(int i = 0; i<figs.Length;i++){

@@ -64,4 +64,23 @@ public class OtherTests {
 		Assert.True(floor == null);
 		Assert.NotNull(Find("Chao(Clone)"));
 	}
+
+	[Fact]
+	public void PictureRowSnapsToTheDraggedPictureAndReportsIt() {
+		Play.Start("imgScroller");
+		ImgScroller sc = Find("5").GetComponent<ImgScroller>();
+		MenuSpy spy = sc.menuPai.gameObject.AddComponent<MenuSpy>();
+		sc.menuPai = spy;
+		Func<int, float> x = i => Find("fig" + i).transform.position.x;
+		Play.Do("wait 1", "down 400 240", "move 430 240", "move 460 240", "up", "wait 1");
+		Assert.Equal(2, sc.index);
+		Assert.Equal(0f, x(2), 3);
+		Assert.Equal(3f, x(1), 3);
+		Play.Do("down 400 240", "move 410 240", "up", "wait 1");
+		Assert.Equal(0f, x(2), 3);
+		Play.Do("down 400 240", "move 370 240", "up", "wait 1");
+		Assert.Equal(0f, x(1), 3);
+		Assert.True(Find("fig1").transform.localScale.x > Find("fig2").transform.localScale.x);
+		Assert.Equal(new[] { "5:0", "5:2", "5:1" }, spy.got);
+	}
 }
