@@ -83,4 +83,27 @@ public class OtherTests {
 		Assert.True(Find("fig1").transform.localScale.x > Find("fig2").transform.localScale.x);
 		Assert.Equal(new[] { "5:0", "5:2", "5:1" }, spy.got);
 	}
+
+	[Fact]
+	public void EffectsDriftFollowPushAndClearAway() {
+		Play.Start("efeitos");
+		Play.Do("wait 1");
+		Transform bola = Find("Bola").transform, mesa = Find("Mesa").transform;
+		Assert.True(bola.position.x > -6f);
+		Assert.Equal(bola.position + Vector3.up, Find("Segue").transform.position);
+		Assert.Equal(new Vector3(bola.position.x, -5f, 0f), Find("SegueX").transform.position);
+		Assert.Contains(Engine.SceneObjects, g => g.name.StartsWith("PivoMesa") && g.transform.position == mesa.position && g.transform.eulerAngles == mesa.eulerAngles);
+		Assert.True(Find("Fundo").renderer.material.mainTextureOffset.x > 0.09f);
+		Assert.True(Find("Caixa").transform.position.y > -2f);
+		AudioSource som = Find("Faisca").audio;
+		Assert.True(som.isPlaying && som.pitch >= 0.8f && som.pitch <= 1.2f && som.pitch != 1f);
+		Play.Do("wait 5");
+		Assert.Null(Find("Caixa"));
+		Assert.Null(Find("Faisca"));
+		Play.Do("wait 20");
+		IEnumerable<float> xs = Engine.SceneObjects.Where(g => g.name == "Particula(Clone)").Select(g => g.transform.position.x);
+		Assert.Equal(5, xs.Count());
+		Assert.All(xs, x => Assert.InRange(x, -15f, 10f));
+		Assert.Contains(xs, x => x < 9f);
+	}
 }
