@@ -106,4 +106,31 @@ public class OtherTests {
 		Assert.All(xs, x => Assert.InRange(x, -15f, 10f));
 		Assert.Contains(xs, x => x < 9f);
 	}
+
+	[Fact]
+	public void TestScenesSwitchLanguageReloadTextsListScenesAndMakeTheController() {
+		Play.Start("testeXML");
+		Play.Do("wait 1", "tap 400 240");
+		Assert.Contains("Texto: Hello! Tap to change the language.", Play.Show());
+		Play.Do("tap 400 240");
+		Assert.Contains("Texto: Olá! Toque para trocar o idioma.", Play.Show());
+
+		Play.Start("xmlteste2");
+		Play.Do("wait 1");
+		Assert.DoesNotContain("b0:", Play.Show());
+		Play.Do("tap 400 240");
+		Assert.Contains("b2: Credits\nl2: Options", Play.Show());
+
+		Play.Start("menuTeste");
+		Play.Do("wait 1", "tap 400 322");
+		Assert.Contains("Rotulo: Jogo: 36", Play.Show());
+		Assert.Equal(new object[] { 2 }, Find("MenuTeste").GetComponent<menuTeste>().jogos);
+		Play.Do("tap 400 322");
+		Assert.Empty(Find("MenuTeste").GetComponent<menuTeste>().jogos);
+
+		Play.Start("testeMain");
+		Play.Do("wait 1");
+		Assert.Contains("Vidas: 4", Play.Show());
+		Assert.Equal(1f, mainController.GetLevel());
+	}
 }
