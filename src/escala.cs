@@ -47,8 +47,8 @@ public class escala : MonoBehaviour {
 	}
 	
 	public bool AcertouPositBoa(){
-		// Before Init there is no zone to hit.
-		return ponteiro != null && posit >= inicioZonaBoa;
+		// Before Init there is no zone to hit, and a moving pointer has not stopped in it.
+		return ponteiro != null && !movendo && posit >= inicioZonaBoa;
 	}
 	
 	private void PosicionarPonteiro(){
