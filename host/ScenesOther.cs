@@ -25,6 +25,8 @@ public static partial class Scenes {
 		g.chao = Prefab(Cube("Chao", Vector3.zero, new Vector3(1f, 1f, 0.1f)));
 	}
 
+	/// <summary>The picture row under a menu: MnuDialog is the Menu in src that takes the scroller's reports
+	/// with no other scene around it (it ignores them).</summary>
 	static void SceneImgScroller() {
 		MnuDialog menu = Obj("Menu").AddComponent<MnuDialog>();
 		menu.referenceCam = Cam();
