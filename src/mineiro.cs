@@ -34,7 +34,7 @@ public class mineiro : MonoBehaviour
 		Physics.Raycast(transform.position,Vector3.down,out initRay,1.0F);
 		// Coloca o objeto no trilho e encima do dormente
 		transform.position = initRay.point;
-		transform.Translate(0F , dist, 0F);
+		transform.Translate(0F , 0F, dist);
 		// Alinha o objeto com a rotação do dormente
 		transform.rotation = Quaternion.FromToRotation(transform.forward,initRay.normal) * transform.rotation;
 
@@ -70,7 +70,7 @@ public class mineiro : MonoBehaviour
 				transform.rotation = Quaternion.Lerp(transform.rotation,Quaternion.FromToRotation(transform.forward,normal)*transform.rotation,0.8f);
 				// Coloca o objeto no trilho e encima do dormente
 				transform.position = hit.point;
-				transform.Translate(0F , dist, 0F);
+				transform.Translate(0F , 0F, dist);
 				// Toca a animação de andar
 				anim.CrossFade("parado");
 			}
@@ -141,7 +141,7 @@ public class mineiro : MonoBehaviour
 					
 			// acel is applied per frame, not scaled by deltaTime, so jump height depends on frame
 			// rate.
-			transform.Translate(Vector3.up * acel);
+			transform.Translate(Vector3.forward * acel);
 
 		}
 
@@ -172,10 +172,10 @@ public class mineiro : MonoBehaviour
 		// Alinha o objeto com a rotação do dormente
 		transform.position = positTrilho;
 		// Rotation uses the current forward before the position offset is applied, so dist is
-		// measured along the newly aligned up.
+		// measured along the newly aligned forward.
 		transform.rotation = Quaternion.FromToRotation(transform.forward,normalTrilho) * transform.rotation;
 		// Coloca o objeto no trilho e encima do dormente
-		transform.Translate(0F , dist, 0F);
+		transform.Translate(0F , 0F, dist);
 
 		audio.pitch = Random.Range(0.7F,1.2F);
 		parts[0].enableEmission = true;
