@@ -74,9 +74,9 @@ public class MnuInicial : Menu {
 		planoBGGames.material = m;
 		SetGameOverInfo();
 		ChecaHabilitacaoJogo(0);
-		// Returning from a non-classic game skips the intro and jumps straight to the results
+		// Returning from a game skips the intro and jumps straight to the results
 		// screen 5.
-		if (mainController.GetGameType() != mainController.EnumGameType.Classic){
+		if (mainController.GetGameType() != mainController.EnumGameType.None){
 			SnapTela(5);
 		}
 	}
