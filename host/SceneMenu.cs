@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static partial class Scenes {
 	/// <summary>A picture: a renderer with its own blank material and no collider.</summary>
-	static Renderer Quad(string name, Vector3 pos, Vector3 scale, Transform parent = null) {
+	static Renderer MenuPic(string name, Vector3 pos, Vector3 scale, Transform parent = null) {
 		GameObject go = Obj(name, pos, parent);
 		go.transform.localScale = scale;
 		Renderer r = go.AddComponent<MeshRenderer>();
@@ -11,7 +11,7 @@ public static partial class Scenes {
 	}
 
 	/// <summary>A full-screen GUITexture fader of the given colour.</summary>
-	static Fader NewFader(Color c) {
+	static Fader MenuFader(Color c) {
 		GameObject go = Obj("Fader", new Vector3(1f, 1f, 1f));
 		go.transform.localScale = new Vector3(2f, 2f, 1f);
 		Fader f = go.AddComponent<Fader>();
@@ -25,7 +25,7 @@ public static partial class Scenes {
 	static void SceneSplash() {
 		Cam();
 		Obj("Logo", new Vector3(0.5f, 0.5f, 0f)).AddComponent<GUITexture>().texture = Tex("logo");
-		Obj("Splash").AddComponent<splashControl>().bgFader = NewFader(new Color(0f, 0f, 0f, 0.5f));
+		Obj("Splash").AddComponent<splashControl>().bgFader = MenuFader(new Color(0f, 0f, 0f, 0.5f));
 	}
 
 	/// <summary>The main menu: nine screens (Pagina0-8) 20 units apart along x, the camera moving
@@ -49,7 +49,7 @@ public static partial class Scenes {
 			go.tag = "ElementoGUI";
 			ImgScrollerBtn s = go.AddComponent<ImgScrollerBtn>();
 			s.figuras = figs;
-			s.slide = Quad("imagem", at(i, -4f, 0.5f), new Vector3(4f, 3f, 0.1f), go.transform);
+			s.slide = MenuPic("imagem", at(i, -4f, 0.5f), new Vector3(4f, 3f, 0.1f), go.transform);
 			Cube("Sobe", at(i, -4f, 2.6f), new Vector3(1.2f, 0.6f, 0.2f), go.transform).tag = "BtnScroller";
 			Cube("Desc", at(i, -4f, -1.6f), new Vector3(1.2f, 0.6f, 0.2f), go.transform).tag = "BtnScroller";
 			return s;
@@ -65,21 +65,21 @@ public static partial class Scenes {
 
 		GameObject cred = Obj("Creditos", p[4].position, p[4]);
 		Text("t10", "", at(4, 0f, 3.2f), cred.transform);
-		Quad("quadro", at(4, 0f, 0.5f), new Vector3(8f, 4f, 0.1f), cred.transform);
+		MenuPic("quadro", at(4, 0f, 0.5f), new Vector3(8f, 4f, 0.1f), cred.transform);
 		GameObject chk = ctl("9", 2, -3f, 2f);
-		Quad("marca", at(2, -4.5f, 2f), new Vector3(0.5f, 0.5f, 0.1f), chk.transform);
+		MenuPic("marca", at(2, -4.5f, 2f), new Vector3(0.5f, 0.5f, 0.1f), chk.transform);
 		GameObject knob = Obj("10", at(2, 5f, 0.5f), p[2]);
 		knob.tag = "ElementoGUI";
 		knob.AddComponent<MeshRenderer>().sharedMaterial = Mat("cursor");
 		knob.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.6f, 0.2f);
-		Quad("barra", knob.transform.position, new Vector3(2f, 0.2f, 0.1f), knob.transform);
+		MenuPic("barra", knob.transform.position, new Vector3(2f, 0.2f, 0.1f), knob.transform);
 		GameObject grp = Obj("15", at(3, 0f, 0.5f), p[3]);
 		grp.tag = "ElementoGUI";
 		Transform[] joys = new Transform[3], joyTexts = new Transform[3];
 		for (int i = 0; i < 3; i++) {
 			GameObject r = Cube(i.ToString(), at(3, 5f * i - 5f, 0.5f), Vector3.one * (1f + 0.5f * i), grp.transform);
 			r.tag = "ElementoGUI";
-			r.AddComponent<RadioButton>().tick = Quad("marca", at(3, 5f * i - 5f, -1.5f), new Vector3(0.5f, 0.5f, 0.1f), p[3]);
+			r.AddComponent<RadioButton>().tick = MenuPic("marca", at(3, 5f * i - 5f, -1.5f), new Vector3(0.5f, 0.5f, 0.1f), p[3]);
 			label("t" + (21 + i), 3, 5f * i - 5f, 2f);
 			joys[i] = r.transform;
 			GameObject g = Obj("joyGUI" + i);
@@ -96,13 +96,13 @@ public static partial class Scenes {
 		m.sons = Clips("clique", "comecar", "idioma", "rolar", "recusa");
 		m.corOuro = new Color(1f, 0.84f, 0f);
 		m.coresBG = new[] { new Color(0f, 0f, 0f, 0f), Color.white };
-		m.stripe = Quad("Faixa", cam.transform.position + new Vector3(0f, 4.8f, 10f), new Vector3(20f, 0.8f, 0.1f), cam.transform).transform;
-		m.planoBGGames = Quad("planoBGGames", cam.transform.position + new Vector3(0f, 0f, 12f), new Vector3(20f, 12f, 0.1f), cam.transform);
+		m.stripe = MenuPic("Faixa", cam.transform.position + new Vector3(0f, 4.8f, 10f), new Vector3(20f, 0.8f, 0.1f), cam.transform).transform;
+		m.planoBGGames = MenuPic("planoBGGames", cam.transform.position + new Vector3(0f, 0f, 12f), new Vector3(20f, 12f, 0.1f), cam.transform);
 		m.planoBGGames.sharedMaterial.color = m.coresBG[0];
-		m.bgFade = NewFader(new Color(0f, 0f, 0f, 0f));
+		m.bgFade = MenuFader(new Color(0f, 0f, 0f, 0f));
 		m.scrollFases = scroller("5", 1, new[] { Tex("pacote0"), Tex("pacote1") });
 		m.scrollInfini = scroller("12", 7, new[] { Tex("asaDelta") });
-		m.renMedalha = Quad("medalha", at(1, -1.2f, 2.4f), new Vector3(0.8f, 0.8f, 0.1f), p[1]);
+		m.renMedalha = MenuPic("medalha", at(1, -1.2f, 2.4f), new Vector3(0.8f, 0.8f, 0.1f), p[1]);
 		m.txtsDescript = new[] { label("descNome", 1, 1f, 2f), label("descInfo", 1, 1f, 1f), label("descMin", 1, 6f, 0f),
 			label("descRecorde", 1, 6f, -1f), label("infNome", 7, 1f, 2f), label("infInfo", 7, 1f, 1f), label("infRecorde", 7, 6f, -1f) };
 		m.txtsGameOver = new[] { label("fimTitulo", 5, -3f, 2.5f), label("fimRotulo", 5, -3f, 1.5f), label("fimPacote", 5, 3f, 2.5f),

@@ -373,7 +373,7 @@ public class mainController : MonoBehaviour, IDialogListener {
 		}
 		audio.PlayOneShot(sons[2]);
 		yield return new WaitForSeconds(1f * Time.timeScale);
-		if(perfect)DataHandler.SetPerfect((DataHandler.EnumClassicGames)gameId);
+		if(perfect && gameType == EnumGameType.Classic)DataHandler.SetPerfect((DataHandler.EnumClassicGames)gameId);
 		if(gameType == EnumGameType.Classic) {
 			DataHandler.SetHighScore((DataHandler.EnumClassicGames)gameId, score);
 		} else if(gameType == EnumGameType.Infinimode) {
