@@ -93,7 +93,7 @@ public class MenuTests {
 	[Fact]
 	public void J06EscapePausesNoResumesYesEndsTheRun() {
 		Play.Start("inicializadorDeCena");
-		Play.Do("wait 3", "key escape", "wait 0.1");
+		Play.Do("wait 10", "key escape", "wait 0.1");
 		Assert.Contains("Titulo: Paused\nInfo: Quit this run?", Play.Show());
 		Assert.True(Time.timeScale < 0.001f);
 		Play.Do("tap 1", "wait 0.5");

@@ -19,15 +19,17 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get; private set; }
-		public static float time { get; private set; }
+		// Kept in double as Unity does inside, so a paused game's tiny steps (timeScale 0.00001) still add up.
+		static double now;
+		public static float time { get { return (float)now; } }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1f;
 		internal static void Advance(float dt) {
 			deltaTime = dt * timeScale;
-			time += deltaTime;
+			now += deltaTime;
 			realtimeSinceStartup += dt;
 		}
-		internal static void Reset() { deltaTime = 0f; time = 0f; realtimeSinceStartup = 0f; timeScale = 1f; }
+		internal static void Reset() { deltaTime = 0f; now = 0d; realtimeSinceStartup = 0f; timeScale = 1f; }
 	}
 
 	public static class Input {
