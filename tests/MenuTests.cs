@@ -111,10 +111,15 @@ public class MenuTests {
 		Assert.Equal("recusa", Get<AudioSource>("MnuInicial").lastPlayed.name);
 		Assert.Equal(Color.red, Get<ImgScrollerBtn>("12").slide.material.color);
 		Saved("ClassicVolumeII", 25);
-		Play.Do("tap 0", "wait 1", "tap 19", "wait 1", "tap 20");
-		Record.Exception(() => Play.Do("wait 2"));
+		Play.Do("tap 0", "wait 1", "tap 19", "wait 1", "tap 20", "wait 3");
 		Assert.Equal("asaDelta", Application.loadedLevelName);
-		Assert.Equal(mainController.EnumGameType.Infinimode, mainController.GetGameType());
+		Assert.DoesNotContain("Vidas:", Play.Show());
+		for (int i = 0; i < 600 && Application.loadedLevelName != "mainMenu"; i++) Play.Do("wait 1");
+		int score = mainController.GetScore();
+		Assert.Equal(new[] { "Game", "Endless mode", score.ToString() }, new[] { Txt("fimTitulo"), Txt("fimRotulo"), Txt("fimPontos") });
+		Assert.True(score > 0);
+		Assert.Equal(score, DataHandler.GetHighScore(DataHandler.EnumInifiGames.AsaDelta));
+		Assert.False(DataHandler.GetPerfect(DataHandler.EnumClassicGames.VolumeI));
 	}
 
 	[Theory]
