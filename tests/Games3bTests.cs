@@ -2,10 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class Games3bTests {
-	static GameObject Find(string name) {
-		foreach (GameObject go in Engine.SceneObjects) if (go.name == name) return go;
-		return null;
-	}
 	static void Until(string seen, int times, params string[] commands) {
 		for (int i = 0; i < times && !Play.Show().Contains(seen); i++) Play.Do(commands);
 		Assert.Contains(seen, Play.Show());
@@ -23,7 +19,7 @@ public class Games3bTests {
 		Play.Start("sumoMan");
 		Play.Do(wait, "tap 400 240");
 		Until(seen, 10, "wait 0.1");
-		Assert.Equal(seen == "Score: 1", Find("muroQuebrado1(Clone)") != null);
+		Assert.Equal(seen == "Score: 1", Play.Find("muroQuebrado1(Clone)") != null);
 	}
 
 	[Theory, InlineData(200, "Score: 1"), InlineData(0, "Vidas: 3")]
@@ -37,8 +33,8 @@ public class Games3bTests {
 	public void TocaNaFotoIgualWinsWhenTheTopFigureMatches(bool match, string seen) {
 		Play.Start("tocaNaFotoIgual");
 		Play.Do("tap 400 240", "wait 3.5");
-		Transform roda = Find("roda").transform;
-		Texture alvo = Find("figuraAlvo").renderer.sharedMaterial.mainTexture;
+		Transform roda = Play.Find("roda").transform;
+		Texture alvo = Play.Find("figuraAlvo").renderer.sharedMaterial.mainTexture;
 		for (int i = 0; i < 90; i++) {
 			Transform top = roda.GetChild(0);
 			foreach (Transform f in roda) if (f.position.y > top.position.y) top = f;

@@ -3,9 +3,8 @@ using UnityEngine;
 using Xunit;
 
 public class MenuTests {
-	static GameObject Go(string name) { return Engine.SceneObjects.First(g => g.name == name && g.activeInHierarchy); }
 	static T Get<T>(string name) where T : class { return Engine.SceneObjects.Where(g => g.name == name).Select(g => g.GetComponent<T>()).First(c => c != null); }
-	static string Txt(string name) { return Go(name).GetComponent<TextMesh>().text; }
+	static string Txt(string name) { return Play.Find(name).GetComponent<TextMesh>().text; }
 	/// <summary>The menu screen in view (screens are 20 units apart).</summary>
 	static int Tela() { return Mathf.RoundToInt(Camera.main.transform.position.x / 20f); }
 	static void Saved(string key, int val) { PlayerPrefs.SetInt(key, val); PlayerPrefs.Save(); Play.Restart("mainMenu"); Play.Do("wait 0.1"); }
@@ -13,7 +12,7 @@ public class MenuTests {
 	[Fact]
 	public void J01SplashFadesInAndOutThenLoadsMenu() {
 		Play.Start("splash");
-		GUITexture f = Go("Fader").guiTexture;
+		GUITexture f = Play.Find("Fader").guiTexture;
 		Play.Do("wait 0.8");
 		Assert.InRange(f.color.a, 0.05f, 0.45f);
 		Play.Do("wait 2.9");
@@ -28,7 +27,7 @@ public class MenuTests {
 	[Fact]
 	public void J02ButtonsReachEveryScreenCreditsAndQuit() {
 		Play.Start("mainMenu");
-		Renderer bg = Go("planoBGGames").renderer;
+		Renderer bg = Play.Find("planoBGGames").renderer;
 		foreach (string s in new[] { "0 8", "18 1", "21 8", "19 7", "21 8", "7 0", "1 2", "12 3", "14 2", "4 0", "2 4" }) {
 			Play.Do("tap " + s.Split(' ')[0], "wait 1");
 			Assert.Equal(int.Parse(s.Split(' ')[1]), Tela());
@@ -54,8 +53,8 @@ public class MenuTests {
 		Play.Restart("mainMenu");
 		Play.Do("wait 0.1");
 		Assert.Contains("t2: Opções", Play.Show());
-		Assert.Equal("Português", Go("11").transform.GetChild(0).GetComponent<TextMesh>().text);
-		Assert.True(Go("9").transform.GetChild(1).renderer.enabled);
+		Assert.Equal("Português", Play.Find("11").transform.GetChild(0).GetComponent<TextMesh>().text);
+		Assert.True(Play.Find("9").transform.GetChild(1).renderer.enabled);
 		Assert.Equal(0.5f, Get<Slider>("10").GetVal(), 2);
 		Assert.Equal("0", Get<RadioGroup>("15").checado.name);
 		Assert.Equal(0f, AudioListener.volume);
@@ -66,7 +65,7 @@ public class MenuTests {
 		Play.Start("mainMenu");
 		Saved("ClassicVolumeI", 20);
 		Play.Do("tap 0", "wait 1", "tap 18", "wait 1");
-		Renderer medal = Go("medalha").renderer, slide = Go("imagem").renderer;
+		Renderer medal = Play.Find("medalha").renderer, slide = Play.Find("imagem").renderer;
 		Assert.Equal(new[] { "Volume I", "15", "20" }, new[] { Txt("descNome"), Txt("descMin"), Txt("descRecorde") });
 		Assert.Equal(Color.black, medal.material.color);
 		Play.Do("tap Desc5", "wait 1");
@@ -130,7 +129,7 @@ public class MenuTests {
 		Saved("ClassicVolumeI", high);
 		Play.Do("tap 0", "wait 1", "tap 18", "wait 1", "tap Desc5", "wait 1", "tap 6");
 		Assert.Equal(sound, Get<AudioSource>("MnuInicial").lastPlayed.name);
-		Assert.Equal(high < 15 ? Color.red : Color.white, Go("imagem").renderer.material.color);
+		Assert.Equal(high < 15 ? Color.red : Color.white, Play.Find("imagem").renderer.material.color);
 	}
 
 	[Theory]
@@ -140,7 +139,7 @@ public class MenuTests {
 		Play.Start("mainMenu");
 		PlayerPrefs.SetInt("ClassicPerfVolumeI", perfect);
 		Saved("ClassicVolumeI", high);
-		Renderer medal = Go("medalha").renderer;
+		Renderer medal = Play.Find("medalha").renderer;
 		Assert.Equal(gold, medal.enabled);
 		if (gold) Assert.Equal(new Color(1f, 0.84f, 0f), medal.material.color);
 	}
@@ -152,7 +151,7 @@ public class MenuTests {
 		Assert.Equal(1f, AudioListener.volume);
 		Play.Restart("mainMenu");
 		Play.Do("wait 0.1");
-		Assert.False(Go("9").transform.GetChild(1).renderer.enabled);
+		Assert.False(Play.Find("9").transform.GetChild(1).renderer.enabled);
 		Assert.Contains("rotulo: English", Play.Show());
 	}
 }

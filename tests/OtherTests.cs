@@ -6,13 +6,12 @@ using UnityEngine;
 using Xunit;
 
 public class OtherTests {
-	static GameObject Find(string name) { return Engine.SceneObjects.FirstOrDefault(g => g.name == name); }
 	static IEnumerable<Transform> Tree(Transform t) { return new[] { t }.Concat(t.Cast<Transform>().SelectMany(Tree)); }
 
 	/// <summary>The maze on the floor (read in the turning floor's frame) is closed all round and
 	/// perfect: as many inner walls as a spanning tree leaves, and every cell reached.</summary>
 	static Transform AssertMaze() {
-		geradorDeLabirinto g = Find("Labirinto").GetComponent<geradorDeLabirinto>();
+		geradorDeLabirinto g = Play.Find("Labirinto").GetComponent<geradorDeLabirinto>();
 		Transform chao = (Transform)typeof(geradorDeLabirinto).GetField("chao", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
 		int w = (int)g.size.x, h = (int)g.size.y;
 		List<(int, int, bool)> walls = new List<(int, int, bool)>();
@@ -53,25 +52,25 @@ public class OtherTests {
 		Play.Do("wait 1");
 		chao = AssertMaze();
 		Assert.All(Tree(chao).Skip(2), t => Assert.Equal(0.5f, t.position.y, 3));
-		Assert.Equal(Color.blue, Find("initPosSphere").renderer.material.color);
-		Assert.Equal(Color.blue, Find("fimPosSphere").renderer.material.color);
+		Assert.Equal(Color.blue, Play.Find("initPosSphere").renderer.material.color);
+		Assert.Equal(Color.blue, Play.Find("fimPosSphere").renderer.material.color);
 
 		Play.Start("labirintoOLD");
 		Play.Do("wait 1");
-		GameObject floor = Find("Chao(Clone)");
+		GameObject floor = Play.Find("Chao(Clone)");
 		Assert.Contains(Engine.SceneObjects, g => g.name == "Parede(Clone)");
 		Play.Do("key escape", "wait 1");
 		Assert.True(floor == null);
-		Assert.NotNull(Find("Chao(Clone)"));
+		Assert.NotNull(Play.Find("Chao(Clone)"));
 	}
 
 	[Fact]
 	public void PictureRowSnapsToTheDraggedPictureAndReportsIt() {
 		Play.Start("imgScroller");
-		ImgScroller sc = Find("5").GetComponent<ImgScroller>();
+		ImgScroller sc = Play.Find("5").GetComponent<ImgScroller>();
 		MenuSpy spy = sc.menuPai.gameObject.AddComponent<MenuSpy>();
 		sc.menuPai = spy;
-		Func<int, float> x = i => Find("fig" + i).transform.position.x;
+		Func<int, float> x = i => Play.Find("fig" + i).transform.position.x;
 		Play.Do("wait 1", "down 400 240", "move 430 240", "move 460 240", "up", "wait 1");
 		Assert.Equal(2, sc.index);
 		Assert.Equal(0f, x(2), 3);
@@ -80,7 +79,7 @@ public class OtherTests {
 		Assert.Equal(0f, x(2), 3);
 		Play.Do("down 400 240", "move 370 240", "up", "wait 1");
 		Assert.Equal(0f, x(1), 3);
-		Assert.True(Find("fig1").transform.localScale.x > Find("fig2").transform.localScale.x);
+		Assert.True(Play.Find("fig1").transform.localScale.x > Play.Find("fig2").transform.localScale.x);
 		Assert.Equal(new[] { "5:0", "5:2", "5:1" }, spy.got);
 	}
 
@@ -88,18 +87,18 @@ public class OtherTests {
 	public void EffectsDriftFollowPushAndClearAway() {
 		Play.Start("efeitos");
 		Play.Do("wait 1");
-		Transform bola = Find("Bola").transform, mesa = Find("Mesa").transform;
+		Transform bola = Play.Find("Bola").transform, mesa = Play.Find("Mesa").transform;
 		Assert.True(bola.position.x > -6f);
-		Assert.Equal(bola.position + Vector3.up, Find("Segue").transform.position);
-		Assert.Equal(new Vector3(bola.position.x, -5f, 0f), Find("SegueX").transform.position);
+		Assert.Equal(bola.position + Vector3.up, Play.Find("Segue").transform.position);
+		Assert.Equal(new Vector3(bola.position.x, -5f, 0f), Play.Find("SegueX").transform.position);
 		Assert.Contains(Engine.SceneObjects, g => g.name.StartsWith("PivoMesa") && g.transform.position == mesa.position && g.transform.eulerAngles == mesa.eulerAngles);
-		Assert.True(Find("Fundo").renderer.material.mainTextureOffset.x > 0.09f);
-		Assert.True(Find("Caixa").transform.position.y > -2f);
-		AudioSource som = Find("Faisca").audio;
+		Assert.True(Play.Find("Fundo").renderer.material.mainTextureOffset.x > 0.09f);
+		Assert.True(Play.Find("Caixa").transform.position.y > -2f);
+		AudioSource som = Play.Find("Faisca").audio;
 		Assert.True(som.isPlaying && som.pitch >= 0.8f && som.pitch <= 1.2f && som.pitch != 1f);
 		Play.Do("wait 5");
-		Assert.Null(Find("Caixa"));
-		Assert.Null(Find("Faisca"));
+		Assert.Null(Play.Find("Caixa"));
+		Assert.Null(Play.Find("Faisca"));
 		Play.Do("wait 20");
 		IEnumerable<float> xs = Engine.SceneObjects.Where(g => g.name == "Particula(Clone)").Select(g => g.transform.position.x);
 		Assert.Equal(5, xs.Count());
@@ -124,9 +123,9 @@ public class OtherTests {
 		Play.Start("menuTeste");
 		Play.Do("wait 1", "tap 400 322");
 		Assert.Contains("Rotulo: Jogo: 36", Play.Show());
-		Assert.Equal(new object[] { 2 }, Find("MenuTeste").GetComponent<menuTeste>().jogos);
+		Assert.Equal(new object[] { 2 }, Play.Find("MenuTeste").GetComponent<menuTeste>().jogos);
 		Play.Do("tap 400 322");
-		Assert.Empty(Find("MenuTeste").GetComponent<menuTeste>().jogos);
+		Assert.Empty(Play.Find("MenuTeste").GetComponent<menuTeste>().jogos);
 
 		Play.Start("testeMain");
 		Play.Do("wait 1");

@@ -37,4 +37,11 @@ public static class Play {
 	}
 	public static void Do(params string[] commands) { foreach (string c in commands) Host.Run(c); }
 	public static string Show() { return Host.Show(); }
+	/// <summary>The scene object of that name, an active one first; null when there is none.</summary>
+	public static GameObject Find(string name) {
+		GameObject found = null;
+		foreach (GameObject go in Engine.SceneObjects)
+			if (go.name == name && (found == null || go.activeInHierarchy && !found.activeInHierarchy)) found = go;
+		return found;
+	}
 }
