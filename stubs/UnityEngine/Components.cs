@@ -67,7 +67,6 @@ namespace UnityEngine {
 	}
 	public class LineRenderer : Renderer {
 		internal Vector3[] positions = new Vector3[2];
-		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		internal override Component CloneFor(GameObject owner) {
 			LineRenderer l = (LineRenderer)base.CloneFor(owner);

@@ -92,7 +92,7 @@ namespace UnityEngine {
 			Vector2 p = new Vector2(x, y);
 			Vector2 last = touches.Count > 0 && phase != TouchPhase.Began ? touches[0].position : p;
 			touches.Clear();
-			touches.Add(new Touch { phase = phase, position = p, deltaPosition = p - last, tapCount = 1 });
+			touches.Add(new Touch { phase = phase, position = p, deltaPosition = p - last });
 		}
 
 		public static void Step() { Step(1f / 30f); }

@@ -117,8 +117,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public class Rigidbody : Component {
 		public Vector3 velocity = Vector3.zero;
 		public Vector3 angularVelocity = Vector3.zero;
@@ -128,22 +126,13 @@ namespace UnityEngine {
 		public bool useGravity;
 		public bool isKinematic;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode) { velocity += Change(force, mode); }
+		// Forces act over this physics step: velocity changes by force / mass × deltaTime.
+		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime / mass; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-		public void AddTorque(Vector3 torque) { angularVelocity += Change(torque, ForceMode.Force); }
-		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.deltaTime / mass; }
 		public void AddRelativeTorque(Vector3 torque) { AddTorque(transform.TransformDirection(torque)); }
 		public void AddRelativeTorque(float x, float y, float z) { AddRelativeTorque(new Vector3(x, y, z)); }
-		Vector3 Change(Vector3 v, ForceMode mode) {
-			switch (mode) {
-				case ForceMode.Force: return v * Time.deltaTime / mass;
-				case ForceMode.Acceleration: return v * Time.deltaTime;
-				case ForceMode.Impulse: return v / mass;
-				default: return v;
-			}
-		}
 		internal void Integrate(float dt) {
 			if (isKinematic) return;
 			if (useGravity) velocity += new Vector3(0f, -9.81f, 0f) * dt;
@@ -258,7 +247,7 @@ namespace UnityEngine {
 		}
 		static Vector3[] Axes(BoxCollider b) {
 			Vector3 s = b.transform.lossyScale, h = b.Half;
-			return new[] { b.transform.right * (s.x * h.x), b.transform.up * (s.y * h.y), b.transform.forward * (s.z * h.z) };
+			return new[] { b.transform.rotation * Vector3.right * (s.x * h.x), b.transform.up * (s.y * h.y), b.transform.forward * (s.z * h.z) };
 		}
 		static float Radius(BoxCollider b, Vector3 n) {
 			float r = 0f;

@@ -12,8 +12,6 @@ namespace UnityEngine {
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -92,7 +90,6 @@ namespace UnityEngine {
 			return values;
 		}
 		internal static void Reset() { values = null; }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) {
 			return Values().TryGetValue(key, out string v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
