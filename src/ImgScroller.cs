@@ -223,7 +223,7 @@ public class ImgScroller : ElementoComplexGUI {
                 }
             }
             else if(disponivel&&Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled){
-
+                movendo = false;
 
                 if(TrocarIndex()){
                       
@@ -235,7 +235,6 @@ public class ImgScroller : ElementoComplexGUI {
                     if(meio.t != previousMeio){
                         StartCoroutine(Animatrox.EscalarFinal(meio.t,escalaFinFig,tempoSnap));
                         StartCoroutine(Animatrox.EscalarFinal(previousMeio,escalaInitFig,tempoSnap));
-                        movendo = false;
                     }
                     
                     menuPai.TratarImgScroller(Cod,index);

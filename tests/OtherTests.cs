@@ -75,7 +75,7 @@ public class OtherTests {
 		Assert.Equal(2, sc.index);
 		Assert.Equal(0f, x(2), 3);
 		Assert.Equal(3f, x(1), 3);
-		Play.Do("down 400 240", "move 410 240", "up", "wait 1");
+		Play.Do("down 400 240", "move 410 240", "up", "wait 1", "down 400 60", "move 430 60", "move 460 60", "up", "wait 1");
 		Assert.Equal(0f, x(2), 3);
 		Play.Do("down 400 240", "move 370 240", "up", "wait 1");
 		Assert.Equal(0f, x(1), 3);
