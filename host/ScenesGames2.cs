@@ -124,7 +124,8 @@ public static partial class Scenes {
 		sapo.AddComponent<Rigidbody>().isKinematic = true;
 		frogJump f = sapo.AddComponent<frogJump>();
 		GameObject esc = Piece("escala", new Vector3(0f, 3.5f, 0f), new Vector3(6f, 0.4f, 0.1f));
-		Piece("ponteiro", esc.transform.position, new Vector3(0.02f, 1.5f, 1f), esc.transform);
+		Piece("ponteiro", esc.transform.position + new Vector3(0f, 0f, -0.2f), new Vector3(0.02f, 1.5f, 1f), esc.transform);
+		for (int i = 0; i < 3; i++) Piece("zona" + i, esc.transform.position + new Vector3(0f, 0f, -0.1f), Vector3.one, esc.transform).renderer.sharedMaterial.color = i == 2 ? new Color(0f, 1f, 0f, 1f) : Color.white;
 		f.esc = esc.AddComponent<escala>();
 		f.posits = new[] { Obj("margem", new Vector3(4f, -2f, 0f)).transform, Obj("agua", new Vector3(0f, -3f, 0f)).transform };
 		GameObject agua = Cube("lago", new Vector3(0f, -3.5f, 0f), new Vector3(4f, 1f, 1f));

@@ -25,12 +25,13 @@ public static partial class Scenes {
 		}
 	}
 
-	/// <summary>The sumo man facing the wall's pivot, the escala gauge above (pointer is child 0),
+	/// <summary>The sumo man facing the wall's pivot, the escala gauge above (pointer is child 0, then its three zones),
 	/// a wall (trigger) and its broken one (no collider) per level.</summary>
 	static void SceneSumoMan() {
 		Cam();
 		GameObject esc = Cube("escala", new Vector3(0f, 3.5f, 0f), new Vector3(8f, 0.4f, 0.1f));
-		Cube("ponteiro", esc.transform.position, new Vector3(0.02f, 2f, 1f), esc.transform);
+		Cube("ponteiro", esc.transform.position + new Vector3(0f, 0f, -0.2f), new Vector3(0.02f, 2f, 1f), esc.transform);
+		for (int i = 0; i < 3; i++) Piece("zona" + i, esc.transform.position + new Vector3(0f, 0f, -0.1f), Vector3.one, esc.transform).renderer.sharedMaterial.color = i == 2 ? new Color(0f, 1f, 0f, 1f) : Color.white;
 		GameObject man = Cube("sumo", new Vector3(-4f, -1f, 0f), new Vector3(1.5f, 3f, 1.5f));
 		man.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 		man.AddComponent<Rigidbody>().isKinematic = true;

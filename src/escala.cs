@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Layout: the pointer is child 0 and moves along the gauge's local X from -0.5 (start of the first zone) to 0.5 (end of the good zone).
+// Layout: the pointer is child 0, then one zone per weight; the pointer moves along the gauge's local X from -0.5 (start of the first zone) to 0.5 (end of the good zone).
 /// <summary>
 /// Timing gauge: the pointer sweeps back and forth until Parar, and AcertouPositBoa tells whether
 /// it stopped in the good zone. The zones follow the weights given to Init, from one end of the
@@ -24,6 +24,14 @@ public class escala : MonoBehaviour {
 		float soma = 0f;
 		for (int i = 0; i < pesos.Length; i++){
 			soma += pesos[i];
+		}
+		// Zone i is child i + 1, laid from the -0.5 end as long as its share of the gauge.
+		float inicio = 0f;
+		for (int i = 0; i < pesos.Length; i++){
+			Transform zona = transform.GetChild(i + 1);
+			zona.localScale = new Vector3(pesos[i] / soma, zona.localScale.y, zona.localScale.z);
+			zona.localPosition = new Vector3(inicio + zona.localScale.x / 2f - 0.5f, zona.localPosition.y, zona.localPosition.z);
+			inicio += zona.localScale.x;
 		}
 		// The good zone runs from here to the far end, 0 to 1 along the gauge.
 		inicioZonaBoa = 1f - (pesos[pesos.Length - 1] / soma);

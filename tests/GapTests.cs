@@ -36,10 +36,12 @@ public class GapTests {
 	}
 
 	[Fact]
-	public void GaugeHitsOnlyWhenStoppedInTheLastZone() {
+	public void GaugeLaysOutItsZonesAndHitsOnlyWhenStoppedInTheLastZone() {
 		escala e = new GameObject("escala").AddComponent<escala>();
 		Transform ponteiro = new GameObject("ponteiro").transform;
 		ponteiro.parent = e.transform;
+		Transform[] zonas = new Transform[3];
+		for (int i = 0; i < 3; i++) (zonas[i] = new GameObject("zona" + i).transform).parent = e.transform;
 		Assert.False(e.AcertouPositBoa());
 		foreach ((int steps, bool hit) in new[] { (9, true), (5, false), (12, true), (16, false) }) {
 			e.Init(new[] { 0.5f, 0.25f, 0.25f }, 1f);
@@ -49,7 +51,10 @@ public class GapTests {
 			Engine.Step(0.1f);
 			Assert.Equal(hit, e.AcertouPositBoa());
 			Assert.Equal(Mathf.PingPong(steps * 0.1f, 1f) - 0.5f, ponteiro.localPosition.x, 3);
+			Assert.Equal(hit, ponteiro.localPosition.x >= zonas[2].localPosition.x - zonas[2].localScale.x / 2f);
 		}
+		Assert.Equal(new[] { -0.25f, 0.125f, 0.375f }, zonas.Select(z => z.localPosition.x));
+		Assert.Equal(new[] { 0.5f, 0.25f, 0.25f }, zonas.Select(z => z.localScale.x));
 	}
 
 	static bool Cross(Vector3 a, Vector3 b, Vector3 c, Vector3 d) {
