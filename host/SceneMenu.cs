@@ -72,14 +72,17 @@ public static partial class Scenes {
 		knob.tag = "ElementoGUI";
 		knob.AddComponent<MeshRenderer>().sharedMaterial = Mat("cursor");
 		knob.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.6f, 0.2f);
-		MenuPic("barra", knob.transform.position, new Vector3(2f, 0.2f, 0.1f), knob.transform);
+		// The knob travels from the bar's pivot to two of its widths to the left (Slider.Start): the picture covers that.
+		GameObject barra = Obj("barra", knob.transform);
+		barra.transform.localScale = new Vector3(2f, 0.2f, 0.1f);
+		MenuPic("imagemBarra", barra.transform.position, new Vector3(2f, 1f, 1f), barra.transform).transform.localPosition = new Vector3(-1f, 0f, 0f);
 		GameObject grp = Obj("15", at(3, 0f, 0.5f), p[3]);
 		grp.tag = "ElementoGUI";
 		Transform[] joys = new Transform[3], joyTexts = new Transform[3];
 		for (int i = 0; i < 3; i++) {
 			GameObject r = Cube(i.ToString(), at(3, 5f * i - 5f, 0.5f), Vector3.one * (1f + 0.5f * i), grp.transform);
 			r.tag = "ElementoGUI";
-			r.AddComponent<RadioButton>().tick = MenuPic("marca", at(3, 5f * i - 5f, -1.5f), new Vector3(0.5f, 0.5f, 0.1f), p[3]);
+			(r.AddComponent<RadioButton>().tick = MenuPic("marca", at(3, 5f * i - 5f, -1.5f), new Vector3(0.5f, 0.5f, 0.1f), p[3])).enabled = false;
 			label("t" + (21 + i), 3, 5f * i - 5f, 2f);
 			joys[i] = r.transform;
 			GameObject g = Obj("joyGUI" + i);

@@ -10,13 +10,15 @@ public static partial class Scenes {
 		return go;
 	}
 
-	/// <summary>Three small cups in a row on the table, the coin (no collider) among them.</summary>
+	/// <summary>Three small cups upside down in a row on the table, the coin (no collider) among them.</summary>
 	static void SceneCopoMoeda() {
 		Cam("Main Camera", new Vector3(0f, 0.35f, -1.2f), new Vector3(15f, 0f, 0f));
 		copoMoeda c = Obj("Jogo").AddComponent<copoMoeda>();
 		c.copos = new Transform[3];
 		for (int i = 0; i < 3; i++) c.copos[i] = Cube("copo" + i, new Vector3((i - 1) * 0.3f, 0.075f, 0f), new Vector3(0.12f, 0.15f, 0.12f)).transform;
 		c.moeda = Piece("moeda", Vector3.zero, new Vector3(0.06f, 0.01f, 0.06f)).transform;
+		// Cups and coin upside down: the coin's own up (copoMoeda.Sorteia) points at the table, so a lifted cup clears it.
+		foreach (Transform t in new[] { c.copos[0], c.copos[1], c.copos[2], c.moeda }) t.rotation = Quaternion.Euler(0f, 0f, 180f);
 		c.materiais = new[] { Mat("copoA"), Mat("copoB"), Mat("copoC") };
 	}
 
@@ -65,7 +67,9 @@ public static partial class Scenes {
 		Cam();
 		estouraCor e = Obj("Jogo").AddComponent<estouraCor>();
 		e.cores = new[] { "Vermelho", "Azul", "Verde", "Amarelo", "Roxo", "Laranja", "Rosa", "Branco" };
+		Color[] tons = { Color.red, Color.blue, new Color(0f, 1f, 0f, 1f), Color.yellow, new Color(0.5f, 0f, 0.5f, 1f), new Color(1f, 0.5f, 0f, 1f), new Color(1f, 0.6f, 0.8f, 1f), Color.white };
 		e.materiais = Array.ConvertAll(e.cores, n => Mat(n));
+		for (int i = 0; i < tons.Length; i++) e.materiais[i].color = tons[i];
 		e.pivo = Obj("pivo", new Vector3(0f, -7f, 0f)).transform;
 		GameObject balao = Sphere("balao", Vector3.zero, 1f);
 		balao.AddComponent<Rigidbody>();

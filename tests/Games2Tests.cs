@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,8 @@ public class Games2Tests {
 		mainController.m.gameLevel = level;
 		Play.Do("wait 9", "tap 400 20", "tap moeda", "wait 0.5");
 		Assert.Contains("Score: 1", Play.Show());
+		Transform moeda = Play.Find("moeda").transform, copo = Find<copoMoeda>().copos[Find<copoMoeda>().parentMoeda];
+		if (level == 1f) Assert.True(copo.position.y - copo.lossyScale.y / 2f > moeda.position.y + moeda.lossyScale.y / 2f);
 	}
 
 	[Fact]
@@ -45,6 +48,7 @@ public class Games2Tests {
 		estouraCor e = Find<estouraCor>();
 		int k = 0;
 		while (XmlMan.LoadLabel(3, k) != Go(g => g.name == "dica").GetComponent<TextMesh>().text) k++;
+		Assert.Equal(8, Engine.SceneObjects.Where(g => g.name == "balao(Clone)").GroupBy(g => g.renderer.material.color).Count(g => g.Select(b => b.tag).Distinct().Count() == 1));
 		for (int i = 0; i < 70; i++) {
 			GameObject b = Go(g => g.tag == e.cores[k] && Camera.main.WorldToViewportPoint(g.transform.position).y > 0.1f);
 			Play.Do(b == null ? "wait 0.1" : "tap " + At(b.transform));

@@ -57,6 +57,10 @@ public class MenuTests {
 		Assert.True(Play.Find("9").transform.GetChild(1).renderer.enabled);
 		Assert.Equal(0.5f, Get<Slider>("10").GetVal(), 2);
 		Assert.Equal("0", Get<RadioGroup>("15").checado.name);
+		Assert.Equal(new[] { true, false, false }, Engine.SceneObjects.Where(g => g.name == "marca" && g.transform.parent.name == "Pagina3").Select(g => g.renderer.enabled));
+		Slider sld = Get<Slider>("10");
+		Transform barra = Play.Find("imagemBarra").transform;
+		Assert.Equal(new[] { sld.minMaxPos[0].x, sld.minMaxPos[1].x }, new[] { barra.position.x - barra.lossyScale.x / 2f, barra.position.x + barra.lossyScale.x / 2f });
 		Assert.Equal(0f, AudioListener.volume);
 	}
 
