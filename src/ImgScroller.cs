@@ -223,6 +223,7 @@ public class ImgScroller : ElementoComplexGUI {
                 }
             }
             else if(disponivel&&Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled){
+
                 movendo = false;
 
                 if(TrocarIndex()){
