@@ -15,10 +15,12 @@ public static partial class Scenes {
 		Cam("Main Camera", new Vector3(0f, 0.35f, -1.2f), new Vector3(15f, 0f, 0f));
 		copoMoeda c = Obj("Jogo").AddComponent<copoMoeda>();
 		c.copos = new Transform[3];
-		for (int i = 0; i < 3; i++) c.copos[i] = Cube("copo" + i, new Vector3((i - 1) * 0.3f, 0.075f, 0f), new Vector3(0.12f, 0.15f, 0.12f)).transform;
+		for (int i = 0; i < 3; i++) c.copos[i] = Cube("copo" + i, new Vector3((i - 1) * 0.3f, 0.075f, 0f), new Vector3(0.12f, 0.12f, 0.15f)).transform;
 		c.moeda = Piece("moeda", Vector3.zero, new Vector3(0.06f, 0.01f, 0.06f)).transform;
-		// Cups and coin upside down: the coin's own up (copoMoeda.Sorteia) points at the table, so a lifted cup clears it.
-		foreach (Transform t in new[] { c.copos[0], c.copos[1], c.copos[2], c.moeda }) t.rotation = Quaternion.Euler(0f, 0f, 180f);
+		// Each cup's own Z is its height, pointing up, so copoMoeda.RodaCopos turns it in place about the vertical.
+		foreach (Transform t in c.copos) t.rotation = Quaternion.Euler(-90f, 0f, 0f);
+		// The coin upside down: its own up (copoMoeda.Sorteia) points at the table, so a lifted cup clears it.
+		c.moeda.rotation = Quaternion.Euler(0f, 0f, 180f);
 		c.materiais = new[] { Mat("copoA"), Mat("copoB"), Mat("copoC") };
 	}
 

@@ -20,7 +20,7 @@ public class Games2Tests {
 		Play.Do("wait 9", "tap 400 20", "tap moeda", "wait 0.5");
 		Assert.Contains("Score: 1", Play.Show());
 		Transform moeda = Play.Find("moeda").transform, copo = Find<copoMoeda>().copos[Find<copoMoeda>().parentMoeda];
-		if (level == 1f) Assert.True(copo.position.y - copo.lossyScale.y / 2f > moeda.position.y + moeda.lossyScale.y / 2f);
+		Assert.True(copo.position.y - copo.lossyScale.z / 2f > moeda.position.y + moeda.lossyScale.y / 2f);
 	}
 
 	[Fact]
