@@ -59,8 +59,8 @@ public class Animatrox : MonoBehaviour
         altura += alturaRelativa;
 
         do{
-          // The loop runs only while playing or finishing. In any other state the loop body yields
-          // nothing, so it spins within a single frame until the state changes.
+          // The arc advances only while playing; in any other state it holds where it is, a frame
+          // at a time, until the state changes.
           if(controlador.estado == Playback.EnumEstadoPlayback.tocar)
             {
                 tempoAtual = Map(timer, 0, tempo, 1, 0);
@@ -68,14 +68,13 @@ public class Animatrox : MonoBehaviour
                 newPos.y+=altura*Mathf.Sin(Mathf.Clamp01(tempoAtual)*Mathf.PI);
                 animado.position = newPos;
                 timer -= Time.deltaTime;
-			    yield return null;
 		     }
             else if(controlador.estado == Playback.EnumEstadoPlayback.finalizar)
             {
 			    // Finishing stops the arc where it is, without moving it to alvo.
 			    yield break;
 		     }
-		
+		    yield return null;
 	    }while(tempoAtual < 1);
 	}
 
@@ -143,9 +142,7 @@ public class Animatrox : MonoBehaviour
 		if(tempoOriginal <= 0){
 			tempoOriginal=1;
 		}
-        // Setting a zero speed to Infinity makes tempoCalculado 0. This changes the shared
-        // controller itself.
-        if(controlador.velocidade == 0){ controlador.velocidade = Mathf.Infinity; }
+        // A zero speed makes tempoCalculado infinite and the step zero, so the swing holds still.
         float tempoCalculado = tempoOriginal / controlador.velocidade;
 		// This is the degrees per second needed to cover rotacaoFinal in tempoCalculado. With 90
 		// degrees over 0.5 s it is 180 degrees per second.
@@ -156,7 +153,6 @@ public class Animatrox : MonoBehaviour
 		do{
             // This is recomputed every frame so speed changes on the controller take effect
             // mid-swing.
-            if(controlador.velocidade == 0){ controlador.velocidade = Mathf.Infinity; }
             tempoCalculado = tempoOriginal / controlador.velocidade;
 		 	rotPorIncremento = rotacaoFinal / tempoCalculado;
 
@@ -207,9 +203,7 @@ public class Animatrox : MonoBehaviour
 			tempoOriginal=1;
 		}
 
-        // A zero speed becomes Infinity, so timerNovo jumps to the endpoint on the first playing
-        // frame.
-        if(controlador.velocidade == 0){ controlador.velocidade = Mathf.Infinity; }
+        // A zero speed keeps timerNovo at 0, so the scale holds still.
        
 		
 		do{

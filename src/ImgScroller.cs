@@ -222,7 +222,7 @@ public class ImgScroller : ElementoComplexGUI {
                     MoveFigura(figs[i].t, Input.GetTouch(0).deltaPosition * speedMove);
                 }
             }
-            else if(disponivel&&Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled){
+            else if(disponivel&&(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)){
 
                 movendo = false;
 

@@ -56,6 +56,7 @@ public class MnuInicial : Menu {
 		SetJoyVisibility(false);
 		creds.SetEnabled(false);
 		yield return StartCoroutine(IrNaTela (6));
+		while (Input.GetKey(KeyCode.Escape)) yield return null;
 		estado = EnumEstado.Disponivel;
 	}
 	

@@ -35,7 +35,7 @@ public class Slider : ElementoComplexGUI {
 				newPos.x = Mathf.Clamp(newPos.x, minMaxPos[0].x, minMaxPos[1].x);
 				transform.position = newPos;
 			}else if(movendo){
-				if(Input.GetTouch(0).phase == TouchPhase.Ended){
+				if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled){
 					movendo = false;
 					// The value is reported once, when the touch ends, not while dragging.
 					menuPai.TratarSlider(Cod, GetVal());

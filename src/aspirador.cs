@@ -113,7 +113,7 @@ public class aspirador : MonoBehaviour
 					Vector3 p2 = Camera.mainCamera.ScreenToWorldPoint (p);
 					transform.position = p2;
 				}
-			} else if (Input.GetTouch (0).phase == TouchPhase.Canceled) {
+			} else if (Input.GetTouch (0).phase == TouchPhase.Ended || Input.GetTouch (0).phase == TouchPhase.Canceled) {
 				acertou = false;
 			}
 		}

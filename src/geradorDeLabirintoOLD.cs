@@ -53,7 +53,7 @@ public class geradorDeLabirintoOLD : MonoBehaviour {
 			// here.
 			tmp.z = Random.Range((int)pos.z + 1, (int)taman.y -1);
 			
-			Vector2 tmpTaman = new Vector2(pos.x, pos.z);
+			Vector2 tmpTaman = new Vector2(taman.x, pos.z);
 			tmpTaman.y = tmp.z;
 			
 			if((taman.y - pos.z) < 2) {
@@ -95,7 +95,7 @@ public class geradorDeLabirintoOLD : MonoBehaviour {
 			int limLoop = Mathf.RoundToInt((taman.y - pos.z)/2);
 			
 			for(int i = 0; i < limLoop; i++) {
-				if(!coordenadasConcluidas && Random.Range(0, 10) > 5) {
+				if(!coordenadasConcluidas && (Random.Range(0, 10) > 5 || i > (limLoop-2))) {
 					coordenadasConcluidas = true;
 					tmp.z += tmanParede*2;
 				} else {

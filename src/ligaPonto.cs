@@ -61,6 +61,7 @@ public class ligaPonto : MonoBehaviour {
 		if(timer <= 0 ) {
 			mainController.SetLastGame(false);
 			endGame = true;
+			return;
 		}
 		
 		if(Input.touches.Length > 0) {

@@ -400,7 +400,7 @@ public class mainController : MonoBehaviour, IDialogListener {
 		if (gType == EnumGameType.Infinimode) m.vidas = 1;
 		else if(gType == EnumGameType.Classic) m.txtTimer.characterSize = 0.9f;
 
-		m.jogos = new ShuffleBag<object>();
+		m.jogos = j == null ? null : new ShuffleBag<object>();
 		if (j == null) {
 			Application.LoadLevel(2);
 		} else {

@@ -35,8 +35,8 @@ public class menuTeste : MonoBehaviour {
 				if(Physics.Raycast(ray, out hit)) {
 					lastClick = hit.collider;
 				} else {
-					// A tap that hits no button destroys the main camera object.
-					Destroy(Camera.main.gameObject);
+					// A touch that starts on no button forgets the last one, so it clicks nothing.
+					lastClick = null;
 					return;
 				}
 			}

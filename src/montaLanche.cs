@@ -31,7 +31,7 @@ public class montaLanche : MonoBehaviour
 	public float clampX;
 	public float clampZ;
 	/// <summary>
-	/// Taps needed on the condiment step; it is never reset, so only the first condiment step uses
+	/// Taps needed on the condiment step; reset once a step is done, so every condiment step takes
 	/// two taps.
 	/// </summary>
 	private int numCatchup = 2;
@@ -110,6 +110,7 @@ public class montaLanche : MonoBehaviour
 									// condimentos must be ordered to match the condiment steps.
 									index++;
 									contadorCondimentos++;
+									numCatchup = 2;
 									if (index >= ingredientes.Length)
 									{
 										endGame = true;

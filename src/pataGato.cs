@@ -86,13 +86,12 @@ public class pataGato : MonoBehaviour
 	IEnumerator OnTriggerStay(Collider col)
 	{
 		if (endGame) yield break;
-		if (habilitado)
+		if (habilitado && col.tag == "colBoa")
 		{
 			habilitado = false;
 			numPeixes++;
 			audio.PlayOneShot(sons[0]);
-			// The target is counted before the tag check, so a non "colBoa" contact still counts
-			// and leaves habilitado false.
+			// Only a "colBoa" contact is a catch; anything else is ignored.
 			if (numPeixes >= numAlvo)
 				endGame = true;
 			if (col.tag == "colBoa")

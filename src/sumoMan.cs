@@ -45,6 +45,7 @@ public class sumoMan : MonoBehaviour {
 			mainController.SetLastGame(false);
 			endGame = true;
 			esc.Parar();
+			return;
 		}
 		// Any touch decides the round immediately; after endGame the Update exits early, so only
 		// the first touch counts.

@@ -36,7 +36,10 @@ public class Games1Tests {
 	[Fact]
 	public void AspiradorNozzleTakesTheScrap() {
 		Play.Start("aspirador");
-		Play.Do("wait 5", "tap 100 450");
+		Play.Do("wait 5", "tap 100 450", "tap Bocal");
+		Vector3 bocal = Play.Find("Bocal").transform.position;
+		Drag(new Vector3(600f, 100f, 0f), new Vector3(620f, 120f, 0f));
+		Assert.Equal(bocal, Play.Find("Bocal").transform.position);
 		Drag(Line(At("Bocal"), At("Papel2") + new Vector3(0f, 42f, 0f), 8));
 		Assert.Contains("Score: 1", Play.Show());
 	}

@@ -29,6 +29,16 @@ public class Games3aTests {
 		Assert.Contains(seen, Seen("pataGato", commands));
 	}
 
+	[Fact]
+	public void PataGatoTouchingWhatIsNoFishCatchesNothing() {
+		Play.Start("pataGato");
+		GameObject pedra = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		pedra.transform.position = new Vector3(0f, 1f, 0f);
+		pedra.collider.isTrigger = true;
+		Play.Do("wait 1.5|tap 200 100|down 400 365|move 400 300|wait 0.5|move 460 300|move 525 240|up|wait 3".Split('|'));
+		Assert.Contains("Score: 1", Play.Show());
+	}
+
 	[Theory]
 	[InlineData("wait 2|tap 400 240|wait 2.5|tap 400 240|wait 0.5|tap 400 240|wait 1", "Score: 1")]
 	[InlineData("wait 4.2|tap 400 240|wait 1", "Vidas: 3")]

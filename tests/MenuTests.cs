@@ -94,6 +94,16 @@ public class MenuTests {
 	}
 
 	[Fact]
+	public void RunWithNoGameListPlaysSceneTwoThenTheMenu() {
+		Play.Start("mainMenu");
+		mainController.InitSet(null, mainController.EnumGameType.Classic, 0);
+		Play.Do("wait 1");
+		Assert.Equal(2, Application.loadedLevel);
+		for (int i = 0; i < 30 && Application.loadedLevelName != "mainMenu"; i++) Play.Do("wait 1");
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void J06EscapePausesNoResumesYesEndsTheRun() {
 		Play.Start("inicializadorDeCena");
 		Play.Do("wait 10", "key escape", "wait 0.1");

@@ -62,6 +62,18 @@ public class OtherTests {
 		Play.Do("key escape", "wait 1");
 		Assert.True(floor == null);
 		Assert.NotNull(Play.Find("Chao(Clone)"));
+		// A maze wider than tall is cut across more than once; every cut down its length leaves a passage.
+		geradorDeLabirintoOLD old = Play.Find("Labirinto").GetComponent<geradorDeLabirintoOLD>();
+		Func<IEnumerable<Transform>> paredes = () => Engine.SceneObjects.Where(g => g.name == "Parede(Clone)").Select(g => g.transform);
+		old.size = new Vector2(12f, 6f);
+		old.NovoLabirinto();
+		Assert.True(paredes().Where(t => Mathf.Abs((t.rotation * Vector3.right).x) > 0.9f).Select(t => t.position.z).Distinct().Count() > 1);
+		old.size = new Vector2(2f, 2f);
+		for (int i = 0; i < 10; i++) {
+			int antes = paredes().Count();
+			old.NovoLabirinto();
+			Assert.True(paredes().Count() - antes < 2);
+		}
 	}
 
 	[Fact]
@@ -80,7 +92,10 @@ public class OtherTests {
 		Play.Do("down 400 240", "move 370 240", "up", "wait 1");
 		Assert.Equal(0f, x(1), 3);
 		Assert.True(Play.Find("fig1").transform.localScale.x > Play.Find("fig2").transform.localScale.x);
-		Assert.Equal(new[] { "5:0", "5:2", "5:1" }, spy.got);
+		Play.Do("down 400 240", "move 430 240", "move 460 240", "move 490 240", "up", "wait 1");
+		Assert.Equal(4, sc.index);
+		Assert.Equal(0f, x(4), 3);
+		Assert.Equal(new[] { "5:0", "5:2", "5:1", "5:4" }, spy.got);
 	}
 
 	[Fact]
@@ -121,7 +136,7 @@ public class OtherTests {
 		Assert.Contains("b2: Credits\nl2: Options", Play.Show());
 
 		Play.Start("menuTeste");
-		Play.Do("wait 1", "tap 400 322");
+		Play.Do("wait 1", "tap 50 20", "tap 400 322");
 		Assert.Contains("Rotulo: Jogo: 36", Play.Show());
 		Assert.Equal(new object[] { 2 }, Play.Find("MenuTeste").GetComponent<menuTeste>().jogos);
 		Play.Do("tap 400 322");
