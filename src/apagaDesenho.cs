@@ -92,20 +92,20 @@ public class apagaDesenho : MonoBehaviour
 			if (Input.GetTouch (0).phase == TouchPhase.Began) {
         RaycastHit hit;
         Vector3 sPoint = new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0f);
-        Ray ay = Camera.main.ScreenPointToRay(sPoint);
-				if (Physics.Raycast (ay, out hit)) {
+        Ray ray = Camera.main.ScreenPointToRay(sPoint);
+				if (Physics.Raycast (ray, out hit)) {
 					if (hit.collider.tag == "Player") {
 						acertouBorracha = true;
 					}
 				}
 			} else if (Input.GetTouch (0).phase == TouchPhase.Moved) {
 				if (acertouBorracha == true) {
-					Vector2 vAntigo = Input.GetTouch(0).position;
+					Vector2 vAtual = Input.GetTouch(0).position;
 					// Pixels moved since the last Moved event. More than 50 counts as rubbing.
 					// positAntiga is not reset on Began, so the first move of a new stroke is
 					// measured from the end of the last one.
-					forcaApagao = Vector2.Distance(vAntigo,positAntiga);
-					Vector3 wp = Camera.mainCamera.ScreenToWorldPoint(new Vector3(vAntigo.x, vAntigo.y, dist));
+					forcaApagao = Vector2.Distance(vAtual,positAntiga);
+					Vector3 wp = Camera.mainCamera.ScreenToWorldPoint(new Vector3(vAtual.x, vAtual.y, dist));
 					transform.position = wp;
 
           // The rub sound plays at most once every 0.2 s.
@@ -116,7 +116,7 @@ public class apagaDesenho : MonoBehaviour
             timerApagao = 0f;
           }
           
-          positAntiga = vAntigo;
+          positAntiga = vAtual;
 				}
 			} else if (Input.GetTouch (0).phase == TouchPhase.Ended) {
 				acertouBorracha = false;

@@ -50,10 +50,10 @@ public class clickFoto : MonoBehaviour {
 		contadorIndex = 1;
 
 		//Definicao do objetivo
-		int inde = indFotos [Random.Range (0, indFotos.Length)];
+		int indObjetivo = indFotos [Random.Range (0, indFotos.Length)];
 
 		// propsFotos entries are "|"-separated property lists, aligned with fotos.
-		string[] propOp = propsFotos[inde].Split('|');
+		string[] propOp = propsFotos[indObjetivo].Split('|');
 		objetivo = propOp [Random.Range (0, propOp.Length)];
 
 		//Semelhante ou diferente do objetivo

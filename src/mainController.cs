@@ -12,7 +12,7 @@ public class mainController : MonoBehaviour, IDialogListener {
 		// Yes is handled only once; the controller is marked as game over and locked, and the run
 		// ends with the score reset to zero.
 		if (!this.gameOver && result == MnuDialog.EnumDialogResult.Yes) {
-			this.text.position = new Vector3(0.5f, 0.5f, 0.5f);
+			this.plano.position = new Vector3(0.5f, 0.5f, 0.5f);
 			AudioListener.volume = 1f;
 			this.gameOver = true;
 			score = 0;
@@ -53,7 +53,7 @@ public class mainController : MonoBehaviour, IDialogListener {
 	public TextMesh txtVidas;
 	public TextMesh txtScore;
 	private bool listaDeStrings;
-	private Transform text;
+	private Transform plano;
 	private Transform txtVidasPai;
 	private GameObject hudTexture; //HUD
 	private Transform hudTransform;
@@ -110,8 +110,8 @@ public class mainController : MonoBehaviour, IDialogListener {
 
 	private void InicializaComponentes() {
 		this.cam = transform.Find("Camera").camera;
-		this.text = transform.FindChild("BG");
-		this.text.position = new Vector3(0.5f, 0.5f, 0f);
+		this.plano = transform.FindChild("BG");
+		this.plano.position = new Vector3(0.5f, 0.5f, 0f);
 		this.hudTransform = transform.FindChild("HUD");
 		this.hudTexture = hudTransform.gameObject;
 		this.txtTimer = hudTransform.GetChild(0).GetComponent<TextMesh>();
@@ -210,24 +210,24 @@ public class mainController : MonoBehaviour, IDialogListener {
 		if (!gameOver && estadoPlano == "sai") {
 			// The plane slides right until x passes 1.55, then resets to -0.5 and pausing becomes
 			// allowed; the minigame waits on PlanoFora for this.
-			text.Translate(Time.deltaTime * speedText, 0f, 0f);
-			if (text.position.x > 1.55f) {
+			plano.Translate(Time.deltaTime * speedText, 0f, 0f);
+			if (plano.position.x > 1.55f) {
 				SetEstadoPlano("reseta");
 				m.podePausar = true;
 			}
 		} else if (estadoPlano == "entra") {
-			text.Translate(Time.deltaTime * speedText, 0f, 0f);
+			plano.Translate(Time.deltaTime * speedText, 0f, 0f);
 			// Once the plane is centred again, it either finishes the run or loads the next scene
 			// drawn from the shuffle bag. The bag's element type decides whether it is loaded by
 			// index or by name.
-			if (text.position.x >= 0.5f) {
+			if (plano.position.x >= 0.5f) {
 				if (gameOver) {
-					text.position = new Vector3(0.5f, 0.5f, 0f);
+					plano.position = new Vector3(0.5f, 0.5f, 0f);
 					estadoPlano = "espera";
 					System.GC.Collect(); //realizar collect de garbage antes do próximo minigame, não gostaria de crashes por falta de RAM
 					StartCoroutine(EndGame());
 				} else {
-					text.position = new Vector3(0.5f, 0.5f, 0f);
+					plano.position = new Vector3(0.5f, 0.5f, 0f);
 					estadoPlano = "espera";
 					System.GC.Collect();
 					if (jogos == null) {
@@ -353,7 +353,7 @@ public class mainController : MonoBehaviour, IDialogListener {
 	private void SetEstadoPlano(string estado) {
 		estadoPlano = estado;
 		if (estado == "reseta") {
-			this.text.position = new Vector3(-0.5f, 0.5f, 0f);
+			this.plano.position = new Vector3(-0.5f, 0.5f, 0f);
 		}
 	}
 	

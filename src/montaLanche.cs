@@ -92,13 +92,13 @@ public class montaLanche : MonoBehaviour
 		    if (Input.GetTouch(0).phase == TouchPhase.Began) 
 			{
 		        	Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y,0f));
-					RaycastHit trilhoTocado;
+					RaycastHit hit;
 					// Touches ignore the drag plane layer so the ray can reach the ingredients
 					// behind it.
-					if (Physics.Raycast(ray,out trilhoTocado,Mathf.Infinity,LayerIgnore)) 
+					if (Physics.Raycast(ray,out hit,Mathf.Infinity,LayerIgnore)) 
 					{
 						// Only the current ingredient reacts; touching any other one does nothing.
-						if (trilhoTocado.transform == ingredientes[index])
+						if (hit.transform == ingredientes[index])
 						{
 							if (this.condimento)
 							{
@@ -129,7 +129,7 @@ public class montaLanche : MonoBehaviour
 							else
 							{
 								acertouIngrediente = true;
-								ingrediente = trilhoTocado.transform;
+								ingrediente = hit.transform;
 								// -1 points the arrow at the plate while an ingredient is being
 								// carried.
 								PosicionaSeta(-1);

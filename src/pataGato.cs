@@ -58,10 +58,10 @@ public class pataGato : MonoBehaviour
 		    if (Input.GetTouch(0).phase == TouchPhase.Began) 
 			{
 		        	Ray ray = Camera.mainCamera.ScreenPointToRay(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y,0));
-					RaycastHit trilhoTocado;
-					if (Physics.Raycast(ray,out trilhoTocado)) 
+					RaycastHit hit;
+					if (Physics.Raycast(ray,out hit)) 
 					{
-		        		tocado = trilhoTocado.transform;
+		        		tocado = hit.transform;
 					} 
 					else
 	              	{
