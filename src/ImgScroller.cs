@@ -216,8 +216,6 @@ public class ImgScroller : ElementoComplexGUI {
 
             }else if(movendo && Input.GetTouch(0).phase == TouchPhase.Moved){
 
-                float dt = Time.deltaTime;
-
                 for(int i = 0; i<figs.Length;i++){
                     MoveFigura(figs[i].t, Input.GetTouch(0).deltaPosition * speedMove);
                 }
@@ -261,7 +259,6 @@ public class ImgScroller : ElementoComplexGUI {
         }
 
         for(int i = 0; i<figs.Length;i++){
-            Figura f = figs[i];
             StartCoroutine(Animatrox.Mover(figs[i].t, firstPos, false, tempoSnap));
             firstPos = GetNovaPosit(firstPos,-dist);
         }

@@ -16,7 +16,6 @@ public class Slider : ElementoComplexGUI {
 		minMaxPos[0] = barrinha.position;
 		minMaxPos[0].x = minMaxPos[0].x - (barrinha.lossyScale.x*2f);
 		minMaxPos[1] = barrinha.position;
-		minMaxPos[1].x = minMaxPos[1].x;
 		// The bar is detached so moving this knob does not drag the bar with it.
 		barrinha.parent = transform.parent;
 		// The depth to the camera is needed so ScreenToWorldPoint lands on the slider's plane.

@@ -182,8 +182,7 @@ public class VJ : MonoBehaviour
         {
           // Touches that do not own the stick can press buttons. A finger that presses button 0
           // this frame is not tested against button 1.
-          bool btn1 = false;
-          btn1 = botoesTexts [0].HitTest (Input.GetTouch (i).position);
+          bool btn1 = botoesTexts [0].HitTest (Input.GetTouch (i).position);
           if (!botoes [0] && btn1)
           {
             idBotoes [0] = Input.GetTouch (i).fingerId;
@@ -191,8 +190,7 @@ public class VJ : MonoBehaviour
           }
           else if(botoes.Length > 1)
           {
-            bool btn2 = false;
-            btn2 = botoesTexts [1].HitTest (Input.GetTouch (i).position);
+            bool btn2 = botoesTexts [1].HitTest (Input.GetTouch (i).position);
             if(!botoes[1] && btn2)
             {
               idBotoes[1] = Input.GetTouch (i).fingerId;

@@ -44,11 +44,9 @@ public class estouraCor: MonoBehaviour {
 		numBaloes = Mathf.RoundToInt(mainController.Map(level,1,3,8,20));
 		timerInstanciar = mainController.Map(level,1,3,0.6f,0.15f);
 		
-		int numItensLista = numBaloes;
-		
 		// Rounded up so every colour gets the same count; 8 balloons over 3 colours gives 3 each,
 		// 9 in all.
-		int qtdCadaBalao = Mathf.CeilToInt((float)numItensLista/(float)cores.Length);
+		int qtdCadaBalao = Mathf.CeilToInt((float)numBaloes/(float)cores.Length);
 		
 		int dist = 1;
 
@@ -100,7 +98,7 @@ public class estouraCor: MonoBehaviour {
 			
 			lastPosit = indexInt;
 
-			GameObject go = bag.Get() as GameObject;
+			GameObject go = bag.Get();
 			Vector3 pos = go.transform.position;
 			pos.x = posits[lastPosit];
 			go.transform.position = pos;
