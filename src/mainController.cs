@@ -332,10 +332,10 @@ public class mainController : MonoBehaviour, IDialogListener {
 
 	public static IEnumerator MoverHint() {
 		m.txtHint.gameObject.active = true;
-		float tempoMovimentos = mainController.Map(mainController.GetLevel(), 1f, 3f, 1f, 0.2f);
+		float tempoMovimentos = mainController.Map(mainController.GetLevel(), 1f, MAX_LVL, 1f, 0.2f);
 		m.txtHint.transform.localPosition = new Vector3(0, 9, 10);
 		yield return m.StartCoroutine(Animatrox.Mover(m.txtHint.transform, new Vector3(0f, 0f, 10f), true, tempoMovimentos));
-		yield return new WaitForSeconds(Map(GetLevel(), 1f, 3f, 1.2f, 0.8f));
+		yield return new WaitForSeconds(Map(GetLevel(), 1f, MAX_LVL, 1.2f, 0.8f));
 		m.StartCoroutine(Animatrox.Mover(m.txtHint.transform, new Vector3(0f, 9f, 10f), true, tempoMovimentos));
 		yield return new WaitForSeconds(0.1f);
 	}
