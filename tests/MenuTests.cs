@@ -10,7 +10,7 @@ public class MenuTests {
 	static void Saved(string key, int val) { PlayerPrefs.SetInt(key, val); PlayerPrefs.Save(); Play.Restart("mainMenu"); Play.Do("wait 0.1"); }
 
 	[Fact]
-	public void J01SplashFadesInAndOutThenLoadsMenu() {
+	public void SplashFadesInAndOutThenLoadsMenu() {
 		Play.Start("splash");
 		GUITexture f = Play.Find("Fader").guiTexture;
 		Play.Do("wait 0.8");
@@ -25,7 +25,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J02ButtonsReachEveryScreenCreditsAndQuit() {
+	public void ButtonsReachEveryScreenCreditsAndQuit() {
 		Play.Start("mainMenu");
 		Renderer bg = Play.Find("planoBGGames").renderer;
 		foreach (string s in new[] { "0 8", "18 1", "21 8", "19 7", "21 8", "7 0", "1 2", "12 3", "14 2", "4 0", "2 4" }) {
@@ -45,7 +45,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J03OptionsSavedReloadTextsAndLoadAtNextStart() {
+	public void OptionsSavedReloadTextsAndLoadAtNextStart() {
 		Play.Start("mainMenu");
 		Play.Do("tap 1", "wait 1", "tap 9", "down 608 261", "move 525 261", "up", "tap 11", "tap 12", "wait 1", "tap 0", "tap 13", "wait 0.1");
 		Assert.Contains("rotulo: Salvar", Play.Show());
@@ -65,7 +65,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J04PackPickerShowsSavedScoresMedalAndLock() {
+	public void PackPickerShowsSavedScoresMedalAndLock() {
 		Play.Start("mainMenu");
 		Saved("ClassicVolumeI", 20);
 		Play.Do("tap 0", "wait 1", "tap 18", "wait 1");
@@ -79,7 +79,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J05ClassicRunLostToResultsHighScoreThenRetry() {
+	public void ClassicRunLostToResultsHighScoreThenRetry() {
 		Play.Start("mainMenu");
 		Play.Do("tap 0", "wait 1", "tap 18", "wait 1", "tap 6", "wait 2");
 		Assert.InRange(Application.loadedLevel, 2, 6);
@@ -104,7 +104,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J06EscapePausesNoResumesYesEndsTheRun() {
+	public void EscapePausesNoResumesYesEndsTheRun() {
 		Play.Start("inicializadorDeCena");
 		Play.Do("wait 10", "key escape", "wait 0.1");
 		Assert.Contains("Titulo: Paused\nInfo: Quit this run?", Play.Show());
@@ -118,7 +118,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J07EndlessLockedUntilVolumeIIBeatenThenPlaysAsaDelta() {
+	public void EndlessLockedUntilVolumeIIBeatenThenPlaysAsaDelta() {
 		Play.Start("mainMenu");
 		Play.Do("tap 0", "wait 1", "tap 19", "wait 1", "tap 20", "wait 2");
 		Assert.Equal("recusa", Get<AudioSource>("MnuInicial").lastPlayed.name);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class Games3aTests {
+public class MemoriaToSapoCoaxaTests {
 	static string Seen(string scene, string commands) {
 		Play.Start(scene);
 		Play.Do(commands.Split('|'));

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Games1Tests {
+public class BalaoToMontaLancheTests {
 	static Vector3 At(string name) { return Host.ScreenPoint(name); }
 	/// <summary>A finger down at the first point, moved through the others, then lifted.</summary>
 	static void Drag(params Vector3[] p) {

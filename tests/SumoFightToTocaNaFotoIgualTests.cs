@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class Games3bTests {
+public class SumoFightToTocaNaFotoIgualTests {
 	static void Until(string seen, int times, params string[] commands) {
 		for (int i = 0; i < times && !Play.Show().Contains(seen); i++) Play.Do(commands);
 		Assert.Contains(seen, Play.Show());

@@ -1,4 +1,4 @@
-// Scenes of the minigames J08-J15: balao, asaDelta, aspirador, apagaDesenho, arame, bracoDeFerro,
+// Scenes of the minigames balao, asaDelta, aspirador, apagaDesenho, arame, bracoDeFerro,
 // clickFoto and montaLanche.
 using UnityEngine;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Games2Tests {
+public class CopoMoedaToLigaPontoTests {
 	static GameObject Go(Func<GameObject, bool> match) {
 		foreach (GameObject g in Engine.SceneObjects) if (g.activeInHierarchy && match(g)) return g;
 		return null;

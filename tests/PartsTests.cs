@@ -14,8 +14,8 @@ public class MenuSpy : Menu {
 	public override void TratarSlider(int cod, float val) { }
 }
 
-public class GapTests {
-	public GapTests() {
+public class PartsTests {
+	public PartsTests() {
 		Engine.Reset();
 		UnityEngine.Random.seed = 1;
 	}
