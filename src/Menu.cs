@@ -26,7 +26,7 @@ public abstract class Menu : MonoBehaviour {
 		Vector3 posit = telas[id].position;
 		// The camera keeps its own depth; only x and y follow the target screen.
 		posit.z = Camera.main.transform.position.z;
-		yield return StartCoroutine(Animatrox.Mover(Camera.main.transform, posit, false, speedAnim));;
+		yield return StartCoroutine(Animatrox.Mover(Camera.main.transform, posit, false, speedAnim));
 	}
 	protected virtual void SnapTela(int id){
 		Vector3 posit = telas[id].position;
