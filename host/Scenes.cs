@@ -20,8 +20,7 @@ public static partial class Scenes {
 		foreach (string name in Order) {
 			MethodInfo m = typeof(Scenes).GetMethod("Scene" + char.ToUpper(name[0]) + name.Substring(1),
 				BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-			Engine.AddScene(name, m == null ? (Action)(() => { throw new InvalidOperationException("scene not built yet: " + name); })
-				: (Action)Delegate.CreateDelegate(typeof(Action), m));
+			Engine.AddScene(name, (Action)Delegate.CreateDelegate(typeof(Action), m));
 		}
 		Engine.AddPrefab("main", MainPrefab);
 	}
